@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class run : MonoBehaviour {
+
+	bool bark;
+	public GameObject dog;
+	bool HitDone=false;
+	public GameManager gm;
+	void Update () {
+		// Read every frame so OnTriggerStay sees the dog's current attack state.
+		bark = dog.GetComponent<DogScript>().isAttacking;
+		GetComponent<EnemyRunMechAnim>().enabled = true;
+		HitDone = false;
+	}
+	
+	void OnTriggerEnter(Collider col)
+	{ 
+		// At the wall base the runner stops and climbs. Reaching WallTop fails the level.
+		if(col.name == "WallBottom")
+		{
+			print("wall bottom");
+			gameObject.GetComponent<Animator>().SetFloat("Speed",0);//movement mechanim
+			GetComponent<EnemyRunMechAnim>().enabled = false;
+			gameObject.GetComponent<Animator>().SetBool("Climb",true);
+
+		}
+		if(col.name == "WallTop" && !HitDone)
+		{
+			print("wall");
+			HitDone=true;
+			gameObject.GetComponent<Animator>().SetBool("Climb",false);
+			gameObject.GetComponent<Animator>().SetBool("Jump",true);
+			
+			gm.StartCoroutine("LevelFailed");
+			print("level failed");
+		}
+	}
+	
+	void OnTriggerStay(Collider col)
+	{
+		if(col.tag == "Player")
+		{
+			print(bark); 
+			// The runner is caught only while touching the Player as the dog attacks.
+			if(bark)
+			{
+				gameObject.GetComponent<Animator>().SetBool("Fall",true);
+				gm.StartCoroutine("LevelComplete");
+				print("complete");
+			}
+		}
+	}
+}
