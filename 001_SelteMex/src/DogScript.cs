@@ -62,6 +62,7 @@ public class DogScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
+		SliderUpdate ();
 	}
 	
 	
