@@ -14,15 +14,8 @@ public class DogScene
 
 	public DogScene (string level)
 	{
-		Application.LoadLevel (level);
-		ui = new GameObject ("UIController").AddComponent<UIController> ();
-		ui.DefuseButton = Hidden ("DefuseButton");
-		ui.DefuseText = Hidden ("DefuseText");
-		ui.LevelCompletePanel = Hidden ("LevelCompletePanel");
-		ui.LevelFailedPanel = Hidden ("LevelFailedPanel");
-		gameManager = new GameObject ("GameManager").AddComponent<GameManager> ();
-		gameManager.uiController = ui;
-		gameManager.timerTickSound = new GameObject ("TimerTickSound");
+		gameManager = Level (level);
+		ui = gameManager.uiController;
 
 		// target[0] is set to the suspect once found; target[1] is where the bag or the gun goes.
 		arrow = Hidden ("Arrow").AddComponent<LookAt> ();
@@ -70,7 +63,22 @@ public class DogScene
 		run.waypoints = new [] { Waypoint (new Vector3 (20, 0, 8), true), Waypoint (new Vector3 (20, 0, 30), false) };
 	}
 
-	static GameObject Hidden (string name)
+	// Loads the level and sets up what each level holds: the UIController and the GameManager.
+	public static GameManager Level (string level)
+	{
+		Application.LoadLevel (level);
+		var ui = new GameObject ("UIController").AddComponent<UIController> ();
+		ui.DefuseButton = Hidden ("DefuseButton");
+		ui.DefuseText = Hidden ("DefuseText");
+		ui.LevelCompletePanel = Hidden ("LevelCompletePanel");
+		ui.LevelFailedPanel = Hidden ("LevelFailedPanel");
+		var gameManager = new GameObject ("GameManager").AddComponent<GameManager> ();
+		gameManager.uiController = ui;
+		gameManager.timerTickSound = new GameObject ("TimerTickSound");
+		return gameManager;
+	}
+
+	public static GameObject Hidden (string name)
 	{
 		var g = new GameObject (name);
 		g.SetActive (false);
