@@ -6,7 +6,7 @@ using Xunit;
 // The scripts share the engine's one scene and static state, so the tests run one at a time.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// Each test starts from an empty scene, cleared prefs and sound on.
+// Each test starts from an empty scene, cleared prefs, sound on and each screen's first ad slot.
 public abstract class Scene
 {
 	protected Scene ()
@@ -15,6 +15,8 @@ public abstract class Scene
 		PlayerPrefs.DeleteAll ();
 		MelrovikAds.requested.Clear ();
 		AppController.IsSound = true;
+		AlternateAdCall.MainMenu = AlternateAdCall.LevelSelection = AlternateAdCall.Gameplay = AlternateAdCall.Pause = true;
+		AlternateAdCall.LevelSuccess = AlternateAdCall.LevelFail = AlternateAdCall.AdFail = true;
 	}
 
 	protected static void Play (float seconds)
@@ -23,8 +25,19 @@ public abstract class Scene
 			Host.Frame (0.02f);
 	}
 
-	protected static T Add<T> (string name = "Object", string tag = "Untagged") where T : Component, new()
+	protected static T Add<T> (string name, string tag = "Untagged") where T : Component, new()
 	{
 		return new GameObject (name) { tag = tag }.AddComponent<T> ();
+	}
+
+	// A trigger collider as physics reports it, named and tagged alike.
+	protected static Collider Trigger (string tag)
+	{
+		return Add<BoxCollider> (tag, tag);
+	}
+
+	protected static Vector3 At (float x, float z)
+	{
+		return new Vector3 (x, 0, z);
 	}
 }
