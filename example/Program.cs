@@ -16,8 +16,11 @@ var seen = new HashSet<string> ();
 
 void Note (bool happened, Func<string> step)
 {
-	if (happened && seen.Add (step ()))
-		Console.WriteLine ($"{Time.time,5:F2}s  {step ()}");
+	if (!happened)
+		return;
+	var text = step ();
+	if (seen.Add (text))
+		Console.WriteLine ($"{Time.time,5:F2}s  {text}");
 }
 
 void Play (float seconds)
