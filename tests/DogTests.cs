@@ -112,7 +112,9 @@ public class DogTests : Scene
 		Play (0.1f);
 		dog.Sniff ();
 		Send ("OnTriggerStay", bag);
-		Play (2.1f);
+		Play (1f);
+		Send ("OnTriggerStay", bag);
+		Play (1.1f);
 		Assert.True (bag.gameObject.activeSelf);
 		Play (0.2f);
 		Assert.False (bag.gameObject.activeSelf);
@@ -121,6 +123,10 @@ public class DogTests : Scene
 		Assert.True (scene.arrow.gameObject.activeSelf);
 		Assert.Equal (1, scene.arrow.i);
 		Assert.False (dog.slider.activeSelf);
+		// The got-it sound ends and the bag is not picked up a second time.
+		dog.gotitSound.Stop ();
+		Play (1f);
+		Assert.False (dog.gotitSound.isPlaying);
 	}
 
 	[Fact]

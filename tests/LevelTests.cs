@@ -65,8 +65,9 @@ public class LevelTests : Scene
 		Assert.False (defuse.defuseButton.activeSelf);
 		Assert.False (defuse.gameObject.activeSelf);
 		Assert.False (defuse.GetComponent<AudioSource> ().isPlaying);
-		Play (1f);
+		Play (1.1f);
 		Assert.Equal (new [] { "LevelSuccess" }, MelrovikAds.requested);
+		Assert.Null (police.GetComponent<Animator> ());
 	}
 
 	// The wall runner: its animator, the EnemyRunMechAnim it drives and the run script.
@@ -91,6 +92,8 @@ public class LevelTests : Scene
 		Assert.Equal (0, animator.GetFloat ("Speed"));
 		Assert.False (run.GetComponent<EnemyRunMechAnim> ().enabled);
 		Assert.True (animator.GetBool ("Climb"));
+		Play (0.1f);
+		Assert.False (run.GetComponent<EnemyRunMechAnim> ().enabled);
 		run.gameObject.SendMessage ("OnTriggerEnter", Add<BoxCollider> ("WallTop"));
 		Assert.False (animator.GetBool ("Climb"));
 		Assert.True (animator.GetBool ("Jump"));
@@ -111,8 +114,11 @@ public class LevelTests : Scene
 		Play (0.02f);
 		run.gameObject.SendMessage ("OnTriggerStay", dog);
 		Assert.True (run.GetComponent<Animator> ().GetBool ("Fall"));
+		Play (0.02f);
+		run.gameObject.SendMessage ("OnTriggerStay", dog);
 		Play (2.1f);
 		Assert.True (scene.ui.LevelCompletePanel.activeSelf);
+		Assert.Equal (new [] { "LevelSuccess" }, MelrovikAds.requested);
 	}
 
 	[Fact]
@@ -205,6 +211,7 @@ public class LevelTests : Scene
 		spin ();
 		Assert.Equal (4, spin (), 3);
 		slider.value = 0;
-		Assert.Equal (4, spin (), 3);
+		spin ();
+		Assert.Equal (0, spin ());
 	}
 }

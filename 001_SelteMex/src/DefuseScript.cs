@@ -36,7 +36,7 @@ public class DefuseScript : MonoBehaviour {
 			uiController.LevelComplete();
 			PoliceMan.GetComponent<Animator>().SetBool("PlantBomb",false);
 
-			StartCoroutine(RemoveAnimator());
+			uiController.StartCoroutine(RemoveAnimator());
 			Bomb.SetActive (false);
 			defuseButton.SetActive(false);
 			gameObject.SetActive (false);
@@ -47,7 +47,7 @@ public class DefuseScript : MonoBehaviour {
 	IEnumerator RemoveAnimator()
 	{
 		// The animator is destroyed after a one-second delay so the PlantBomb=false transition can
-		// play first.
+		// play first; it runs on the UIController, as the meter hides its own object.
 		yield return new WaitForSeconds(1f);
 		Destroy(PoliceMan.GetComponent<Animator>());
 	}

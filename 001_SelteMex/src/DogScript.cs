@@ -187,13 +187,12 @@ public class DogScript : MonoBehaviour {
 			}
 		}else 		if (col.CompareTag ("BagItem")) {
 			Debug.Log("Bag Gaya?");
-			if (isSniffing) {
+			if (isSniffing && tempBag != col.gameObject) {
 				Debug.Log("Ek Minute");
 
 				tempBag = col.gameObject;
 				
-				// Each frame inside the bag trigger while sniffing starts another BagFound
-				// coroutine.
+				// BagFound starts once for each bag, however long the dog stays in its trigger.
 				StartCoroutine(BagFound());
 			}
 		}

@@ -44,10 +44,9 @@ public class Drive_Wheel : MonoBehaviour
     {
         if (Drive_Flag)
         {
-            if (speedSlider.value > 0)
+            if (speedSlider.value >= 0)
             {
-                // Lerp clamps to 0..1, so a value of 0.5 gives 400. At zero the target keeps its
-                // last value.
+                // Lerp clamps to 0..1, so a value of 0.5 gives 400 and zero gives none.
                 Target_Torque = Mathf.Lerp(0, Max_Torque, speedSlider.value);
             }
         }

@@ -9,7 +9,7 @@ public class run : MonoBehaviour {
 	void Update () {
 		// Read every frame so OnTriggerStay sees the dog's current attack state.
 		bark = dog.GetComponent<DogScript>().isAttacking;
-		GetComponent<EnemyRunMechAnim>().enabled = true;
+		GetComponent<EnemyRunMechAnim>().enabled = !GetComponent<Animator>().GetBool("Climb");
 		HitDone = false;
 	}
 	
@@ -41,8 +41,8 @@ public class run : MonoBehaviour {
 		if(col.tag == "Player")
 		{
 			print(bark); 
-			// The runner is caught only while touching the Player as the dog attacks.
-			if(bark)
+			// The runner is caught once, while touching the Player as the dog attacks.
+			if(bark && !gameObject.GetComponent<Animator>().GetBool("Fall"))
 			{
 				gameObject.GetComponent<Animator>().SetBool("Fall",true);
 				gm.StartCoroutine("LevelComplete");
