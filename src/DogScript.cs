@@ -110,7 +110,7 @@ public class DogScript : MonoBehaviour {
 			DogBaG.SetActive (false);
 			UI_inGame.SetActive (false);
 			isDone = true;
-			FindObjectOfType<UIController> ().GetComponent<UIController> ().LevelComplete ();
+			FindObjectOfType<UIController> ().LevelComplete ();
 		}
 		
 		if (col.CompareTag ("PoliceMan") && isGunPicked == true) {
@@ -126,10 +126,10 @@ public class DogScript : MonoBehaviour {
 			// the Bag lookup assumes it exists whenever BombDefuse does.
 			if (col.gameObject.transform.FindChild("BombDefuse")) {
 				col.gameObject.transform.FindChild("BombDefuse").gameObject.SetActive(true);
-				col.gameObject.transform.FindChild("BombDefuse").transform.parent = null;
+				col.gameObject.transform.FindChild("BombDefuse").parent = null;
 				
 				col.gameObject.transform.FindChild("Bag").gameObject.SetActive(true);
-				col.gameObject.transform.FindChild("Bag").transform.parent = null;
+				col.gameObject.transform.FindChild("Bag").parent = null;
 				
 			}
 			
@@ -171,7 +171,7 @@ public class DogScript : MonoBehaviour {
 				itemFound = true;
 				StartCoroutine(ItemFoundBool());
 				
-				col.transform.FindChild("Bag").transform.parent = null;
+				col.transform.FindChild("Bag").parent = null;
 				tempEnemy = col.gameObject;
 				
 				// Constraints are first cleared, then rotation alone is frozen, so position
@@ -297,7 +297,7 @@ public class DogScript : MonoBehaviour {
 	IEnumerator lookAtEnemy() {
 		yield return new WaitForSeconds (2f);
 		print ("LOOOKIINNANGG ATTTTT");
-		gameObject.transform.LookAt (tempEnemy.gameObject.transform);
+		gameObject.transform.LookAt (tempEnemy.transform);
 		gameObject.transform.eulerAngles = new Vector3 (0, gameObject.transform.eulerAngles.y, 0);
 	}
 	IEnumerator LvlComp() {
@@ -451,7 +451,7 @@ IEnumerator ItemFoundBool() {
 
 		Enemy.GetComponent<BoxCollider>().enabled = false;
 		
-		arrow.GetComponent<LookAt> ().target [0] = tempEnemy.gameObject;
+		arrow.GetComponent<LookAt> ().target [0] = tempEnemy;
 		
 		arrow.SetActive (true);
 		

@@ -51,7 +51,6 @@ namespace UnityEngine
 			Host.objects.Add (this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)components [0]; } }
 		public bool activeSelf { get { return active; } }
 
