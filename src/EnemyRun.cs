@@ -52,7 +52,7 @@ public class EnemyRun : MonoBehaviour
 		if (!caught) {
 			if (!escaped) {
 				_transform.LookAt (waypoints [curretTargetNumber]);
-				// Moves 8 units per second toward the current waypoint; RandomRun uses 20.
+				// Moves 20 units per second toward the current waypoint; EscapeRun uses 8.
 				_transform.Translate (0, 0, 20 * Time.deltaTime);
 			} else {
 

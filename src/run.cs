@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class run : MonoBehaviour {
 
-	bool bark;
+	bool dogAttacking;
 	public GameObject dog;
 	bool HitDone=false;
 	public GameManager gm;
 	void Update () {
 		// Read every frame so OnTriggerStay sees the dog's current attack state.
-		bark = dog.GetComponent<DogScript>().isAttacking;
+		dogAttacking = dog.GetComponent<DogScript>().isAttacking;
 		GetComponent<EnemyRunMechAnim>().enabled = !GetComponent<Animator>().GetBool("Climb");
 		HitDone = false;
 	}
@@ -40,9 +40,9 @@ public class run : MonoBehaviour {
 	{
 		if(col.tag == "Player")
 		{
-			print(bark); 
+			print(dogAttacking); 
 			// The runner is caught once, while touching the Player as the dog attacks.
-			if(bark && !gameObject.GetComponent<Animator>().GetBool("Fall"))
+			if(dogAttacking && !gameObject.GetComponent<Animator>().GetBool("Fall"))
 			{
 				gameObject.GetComponent<Animator>().SetBool("Fall",true);
 				gm.StartCoroutine("LevelComplete");
